@@ -57,7 +57,7 @@ namespace Cyreria.PostCoderNet.Net
                     .OpenSubKey("PostCoder API");
                 
                 sInstallDir = (string)rk.GetValue("InstallDir");
-                if (sInstallDir != "")
+                if (!String.IsNullOrEmpty(sInstallDir))
                 {
                     proControlFileLocation = sInstallDir + @"pcutils.ctl";
                 }

@@ -203,5 +203,8 @@ namespace Cyreria.PostCoderNet.PostCoderSOAP
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
     public delegate void getPremiseListCompletedEventHandler(object sender, getPremiseListCompletedEventArgs e);
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
+    public delegate void getThrfareAddressesCompletedEventHandler(object sender, getThrfareAddressesCompletedEventArgs e);
     
 }

@@ -1035,4 +1035,684 @@ namespace Cyreria.PostCoderNet.PostCoderSOAP {
             }
         }
     }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://www.address-lookup.example/websoap")]
+    public class PremiseListResult {
+        
+        private string search_stringField;
+        
+        private string retcodeField;
+        
+        private string postcode_validField;
+        
+        private UpdatedPostCodeResult pcupdateField;
+        
+        private string number_resultsField;
+        
+        private string error_codeField;
+        
+        private string error_messageField;
+        
+        private string time_takenField;
+        
+        private PremiseListAddress[] addressesField;
+        
+        /// <remarks/>
+        public string search_string {
+            get {
+                return this.search_stringField;
+            }
+            set {
+                this.search_stringField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string retcode {
+            get {
+                return this.retcodeField;
+            }
+            set {
+                this.retcodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string postcode_valid {
+            get {
+                return this.postcode_validField;
+            }
+            set {
+                this.postcode_validField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public UpdatedPostCodeResult pcupdate {
+            get {
+                return this.pcupdateField;
+            }
+            set {
+                this.pcupdateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string number_results {
+            get {
+                return this.number_resultsField;
+            }
+            set {
+                this.number_resultsField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string error_code {
+            get {
+                return this.error_codeField;
+            }
+            set {
+                this.error_codeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string error_message {
+            get {
+                return this.error_messageField;
+            }
+            set {
+                this.error_messageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string time_taken {
+            get {
+                return this.time_takenField;
+            }
+            set {
+                this.time_takenField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public PremiseListAddress[] addresses {
+            get {
+                return this.addressesField;
+            }
+            set {
+                this.addressesField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://www.address-lookup.example/websoap")]
+    public class MatchAddressResult {
+        
+        private string search_stringField;
+        
+        private string retcodeField;
+        
+        private string postcode_validField;
+        
+        private UpdatedPostCodeResult pcupdateField;
+        
+        private string number_resultsField;
+        
+        private string error_codeField;
+        
+        private string error_messageField;
+        
+        private string time_takenField;
+        
+        private MatchAddressAddress[] addressesField;
+        
+        /// <remarks/>
+        public string search_string {
+            get {
+                return this.search_stringField;
+            }
+            set {
+                this.search_stringField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string retcode {
+            get {
+                return this.retcodeField;
+            }
+            set {
+                this.retcodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string postcode_valid {
+            get {
+                return this.postcode_validField;
+            }
+            set {
+                this.postcode_validField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public UpdatedPostCodeResult pcupdate {
+            get {
+                return this.pcupdateField;
+            }
+            set {
+                this.pcupdateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string number_results {
+            get {
+                return this.number_resultsField;
+            }
+            set {
+                this.number_resultsField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string error_code {
+            get {
+                return this.error_codeField;
+            }
+            set {
+                this.error_codeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string error_message {
+            get {
+                return this.error_messageField;
+            }
+            set {
+                this.error_messageField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string time_taken {
+            get {
+                return this.time_takenField;
+            }
+            set {
+                this.time_takenField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public MatchAddressAddress[] addresses {
+            get {
+                return this.addressesField;
+            }
+            set {
+                this.addressesField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://www.address-lookup.example/websoap")]
+    public class ThrfareAddress {
+        
+        private string dependentstreetField;
+        
+        private string streetField;
+        
+        private string doubledependentlocalityField;
+        
+        private string dependentlocalityField;
+        
+        private string posttownField;
+        
+        private string countyField;
+        
+        private string postcodeField;
+        
+        /// <remarks/>
+        public string dependentstreet {
+            get {
+                return this.dependentstreetField;
+            }
+            set {
+                this.dependentstreetField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string street {
+            get {
+                return this.streetField;
+            }
+            set {
+                this.streetField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string doubledependentlocality {
+            get {
+                return this.doubledependentlocalityField;
+            }
+            set {
+                this.doubledependentlocalityField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string dependentlocality {
+            get {
+                return this.dependentlocalityField;
+            }
+            set {
+                this.dependentlocalityField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string posttown {
+            get {
+                return this.posttownField;
+            }
+            set {
+                this.posttownField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string county {
+            get {
+                return this.countyField;
+            }
+            set {
+                this.countyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string postcode {
+            get {
+                return this.postcodeField;
+            }
+            set {
+                this.postcodeField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://www.address-lookup.example/websoap")]
+    public class PremiseListAddress {
+        
+        private string dependentstreetField;
+        
+        private string streetField;
+        
+        private string doubledependentlocalityField;
+        
+        private string dependentlocalityField;
+        
+        private string posttownField;
+        
+        private string countyField;
+        
+        private string postcodeField;
+        
+        private PremiseList[] premisesField;
+        
+        /// <remarks/>
+        public string dependentstreet {
+            get {
+                return this.dependentstreetField;
+            }
+            set {
+                this.dependentstreetField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string street {
+            get {
+                return this.streetField;
+            }
+            set {
+                this.streetField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string doubledependentlocality {
+            get {
+                return this.doubledependentlocalityField;
+            }
+            set {
+                this.doubledependentlocalityField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string dependentlocality {
+            get {
+                return this.dependentlocalityField;
+            }
+            set {
+                this.dependentlocalityField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string posttown {
+            get {
+                return this.posttownField;
+            }
+            set {
+                this.posttownField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string county {
+            get {
+                return this.countyField;
+            }
+            set {
+                this.countyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string postcode {
+            get {
+                return this.postcodeField;
+            }
+            set {
+                this.postcodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public PremiseList[] premises {
+            get {
+                return this.premisesField;
+            }
+            set {
+                this.premisesField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://www.address-lookup.example/websoap")]
+    public class MatchAddressAddress {
+        
+        private string dependentstreetField;
+        
+        private string streetField;
+        
+        private string doubledependentlocalityField;
+        
+        private string dependentlocalityField;
+        
+        private string posttownField;
+        
+        private string countyField;
+        
+        private string postcodeField;
+        
+        private MatchAddress[] premisesField;
+        
+        /// <remarks/>
+        public string dependentstreet {
+            get {
+                return this.dependentstreetField;
+            }
+            set {
+                this.dependentstreetField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string street {
+            get {
+                return this.streetField;
+            }
+            set {
+                this.streetField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string doubledependentlocality {
+            get {
+                return this.doubledependentlocalityField;
+            }
+            set {
+                this.doubledependentlocalityField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string dependentlocality {
+            get {
+                return this.dependentlocalityField;
+            }
+            set {
+                this.dependentlocalityField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string posttown {
+            get {
+                return this.posttownField;
+            }
+            set {
+                this.posttownField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string county {
+            get {
+                return this.countyField;
+            }
+            set {
+                this.countyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string postcode {
+            get {
+                return this.postcodeField;
+            }
+            set {
+                this.postcodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public MatchAddress[] premises {
+            get {
+                return this.premisesField;
+            }
+            set {
+                this.premisesField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.17929")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.SoapTypeAttribute(Namespace="http://www.address-lookup.example/websoap")]
+    public class PremiseList {
+        
+        private string organisationField;
+        
+        private string premiseField;
+        
+        /// <remarks/>
+        public string organisation {
+            get {
+                return this.organisationField;
+            }
+            set {
+                this.organisationField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string premise {
+            get {
+                return this.premiseField;
+            }
+            set {
+                this.premiseField = value;
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class getThrfareAddressesCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getThrfareAddressesCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        /// <remarks/>
+        public ThrfareAddressResult Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((ThrfareAddressResult)(this.results[0]));
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class getPremiseListCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getPremiseListCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        /// <remarks/>
+        public PremiseListResult Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((PremiseListResult)(this.results[0]));
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class getMatchAddressCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getMatchAddressCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        /// <remarks/>
+        public MatchAddressResult Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((MatchAddressResult)(this.results[0]));
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class getGridsCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getGridsCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        /// <remarks/>
+        public GridsResult Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((GridsResult)(this.results[0]));
+            }
+        }
+    }
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.17929")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class getPostzonCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+        
+        private object[] results;
+        
+        internal getPostzonCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+                base(exception, cancelled, userState) {
+            this.results = results;
+        }
+        
+        /// <remarks/>
+        public PostzonResult Result {
+            get {
+                this.RaiseExceptionIfNecessary();
+                return ((PostzonResult)(this.results[0]));
+            }
+        }
+    }
 }
