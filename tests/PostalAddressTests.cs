@@ -1,8 +1,6 @@
 using Cyreria.PostCoderNet.Net;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Cyreria.PostCoderNet.Tests
 {
     public class PostalAddressTests
