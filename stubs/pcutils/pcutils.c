@@ -48,7 +48,8 @@ static int score[MAXROW];
 static char status[MAXROW][16];
 static char parsed[512];
 
-static char language = 'E', lettercase = 'U', layout = 'C', format = 'F';
+static char language = 'E', lettercase = 'U', layout = 'C', format = 'F', tidy = 'N';
+static char separator[32] = ", ";
 static char linedets[MAXLINE][128];
 
 static int lasterr;
@@ -773,8 +774,35 @@ static int append(char *out, int len, int n, const char *s)
     return n + (int)strlen(s);
 }
 
+/* Spaces trimmed and collapsed. */
+static void tidytext(char *s)
+{
+    char *o = s, *i;
+    for (i = s; *i; i++)
+        if (*i != ' ' || (o > s && o[-1] != ' ')) *o++ = *i;
+    *o = 0;
+    trim(s);
+}
+
+/* A tag's value, with the caller's number, premise and organisation (user) in NUM, BNA and ORC,
+ * and premise text tidied when premise tidy is on. */
+static void field(int r, int p, const char *tag, const char **user, char *out, int len)
+{
+    static const char *usertags[] = { "NUM", "BNA", "ORC" };
+    char t[4];
+    int i;
+    value(r, p, tag, out, len);
+    for (i = 0; user && i < 3; i++)
+        if (!strncasecmp(tag, usertags[i], 3)) {
+            snprintf(out, len, "%s", user[i] ? user[i] : "");
+            applycase(out, tag);
+        }
+    snprintf(t, sizeof t, "%.3s", tag);
+    if (tidy == 'Y' && strcasestr("ORC ORD SBN BNA POB NUM", t)) tidytext(out);
+}
+
 /* The fixed format: one line per set line, the values of its tags joined by a space. */
-static int formatted(int r, int p, const char *usernum, const char *userprem, const char *userorg, char *out, int len)
+static int formatted(int r, int p, const char **user, char *out, int len)
 {
     int last = -1, i, n = 0;
     for (i = 0; i < MAXLINE; i++)
@@ -786,10 +814,7 @@ static int formatted(int r, int p, const char *usernum, const char *userprem, co
         snprintf(dets, sizeof dets, "%s", linedets[i]);
         if (i) n = append(out, len, n, "\r\n");
         for (tag = strtok_r(dets, " ", &save); tag; tag = strtok_r(NULL, " ", &save)) {
-            value(r, p, tag, v, sizeof v);
-            if (usernum && !strncasecmp(tag, "NUM", 3)) snprintf(v, sizeof v, "%s", usernum);
-            if (userprem && !strncasecmp(tag, "BNA", 3)) snprintf(v, sizeof v, "%s", userprem);
-            if (userorg && !strncasecmp(tag, "ORC", 3)) snprintf(v, sizeof v, "%s", userorg);
+            field(r, p, tag, user, v, sizeof v);
             if (!*v) continue;
             if (!first) n = append(out, len, n, " ");
             n = append(out, len, n, v);
@@ -804,7 +829,7 @@ short PC_GetDataFormatted(int recno, short dpno, char *buf, short len)
     int r, p;
     put(buf, len, "");
     if (!point(recno, dpno, &r, &p)) return seterr(1105, "No such hit or delivery point"), 0;
-    return (short)formatted(r, p, NULL, NULL, NULL, buf, len);
+    return (short)formatted(r, p, NULL, buf, len);
 }
 
 short PC_GetTag(int recno, short dpno, const char *tag, char *buf, short len)
@@ -939,5 +964,391 @@ short PC_GetPremRadiusInfo(int premno, int *udprn, short *dpno, double *distance
     *udprn = atoi(cell(recs[nears[k].rec].first, "URN"));
     *dpno = (short)p;
     *distance = nears[k].dist;
+    return 0;
+}
+
+/* ---------------------------------------------------------------- control values and settings */
+
+/* Writes key=value into group; with create, a missing group or key is added, else it is
+ * 1110 or 1111. */
+static int ini_set(const char *file, const char *group, const char *key, const char *value, int create)
+{
+    char *in = readall(file), *line, *next, *out;
+    int ingroup = 0, hasgroup = 0, done = 0, n = 0;
+    FILE *f;
+    if (!in) return 1102;
+    out = malloc(strlen(in) + strlen(group) + strlen(key) + strlen(value) + 16);
+    for (line = in; *line; line = next) {
+        char name[512];
+        size_t len = strcspn(line, "\n");
+        next = line + len + (line[len] == '\n');
+        snprintf(name, sizeof name, "%.*s", (int)len, line);
+        trim(name);
+        if (name[0] == '[') {
+            if (ingroup && !done && create) n += sprintf(out + n, "%s=%s\n", key, value), done = 1;
+            name[strcspn(name, "]")] = 0;
+            ingroup = !strcasecmp(name + 1, group);
+            hasgroup |= ingroup;
+        } else if (ingroup && !done && strchr(name, '=')) {
+            *strchr(name, '=') = 0;
+            trim(name);
+            if (!strcasecmp(name, key)) {
+                n += sprintf(out + n, "%s=%s\n", key, value);
+                done = 1;
+                continue;
+            }
+        }
+        memcpy(out + n, line, next - line);
+        n += (int)(next - line);
+    }
+    if (!done && create) {
+        if (n && out[n - 1] != '\n') out[n++] = '\n';
+        if (!hasgroup) n += sprintf(out + n, "[%s]\n", group);
+        n += sprintf(out + n, "%s=%s\n", key, value);
+        done = 1;
+    }
+    if (done && (f = fopen(file, "wb"))) {
+        fwrite(out, 1, n, f);
+        fclose(f);
+    }
+    free(in);
+    free(out);
+    return done ? 0 : hasgroup ? 1111 : 1110;
+}
+
+short PC_GetCtlValue(const char *file, const char *group, const char *key, char *buf, short len)
+{
+    return (short)ini_get(file, group, key, buf, len);
+}
+
+short PC_SetCtlValue(const char *file, const char *group, const char *key, const char *value)
+{
+    return (short)ini_set(file, group, key, value, 0);
+}
+
+short PC_SaveAddressSpec(void)
+{
+    char key[16], v[2] = "";
+    const char *names = "Language\0LetterCase\0Layout\0Format\0PremiseTidy\0";
+    const char chars[] = { language, lettercase, layout, format, tidy };
+    int i;
+    if (!isopen) return seterr(1318, "The address database is not open");
+    for (i = 0; i < 5; i++, names += strlen(names) + 1) {
+        v[0] = chars[i];
+        ini_set(ctlfile, "Address", names, v, 1);
+    }
+    ini_set(ctlfile, "Address", "Separator", separator, 1);
+    for (i = 0; i < MAXLINE; i++) {
+        sprintf(key, "Line%d", i);
+        if (linedets[i][0] || ini_get(ctlfile, "Address", key, v, 1) == 0) ini_set(ctlfile, "Address", key, linedets[i], 1);
+    }
+    return 0;
+}
+
+short PC_SetAddressSep(const char *sep)
+{
+    snprintf(separator, sizeof separator, "%s", sep);
+    return 0;
+}
+
+short PC_GetAddressSep(char *buf, short len) { put(buf, len, separator); return 0; }
+char PC_GetAddressFormat(void) { return format; }
+
+short PC_GetAddressLayout(char *buf, short len)
+{
+    char out[MAXLINE * 130];
+    int i, last = -1, n = sprintf(out, "%c", layout);
+    for (i = 0; i < MAXLINE; i++)
+        if (linedets[i][0]) last = i;
+    for (i = 0; i <= last; i++) n += sprintf(out + n, "\r\n%s", linedets[i]);
+    put(buf, len, out);
+    return 0;
+}
+
+short PC_GetAddrLineDets(short n, char *buf, short len)
+{
+    if (n < 0 || n >= MAXLINE) return seterr(1105, "No such address line");
+    put(buf, len, linedets[n]);
+    return 0;
+}
+
+short PC_SetPremiseTidy(char c)
+{
+    if (c != 'Y' && c != 'N') return seterr(1105, "Premise tidy must be Y or N");
+    tidy = c;
+    return 0;
+}
+
+char PC_GetPremiseTidy(void) { return tidy; }
+
+/* ---------------------------------------------------------------- address and premise text */
+
+static int join(char *out, int len, int n, const char *v)
+{
+    if (!*v) return n;
+    if (n) n = append(out, len, n, separator);
+    return append(out, len, n, v);
+}
+
+/* The premise of a point: organisation, department, sub-building, building, PO box, number. */
+static int premtext(int r, int p, const char **user, char *out, int len)
+{
+    static const char *tags[] = { "ORC", "ORD", "SBN", "BNA", "POB", "NUM" };
+    char v[256];
+    int i, n = 0;
+    out[0] = 0;
+    for (i = 0; i < 6; i++) {
+        field(r, p, tags[i], user, v, sizeof v);
+        n = join(out, len, n, v);
+    }
+    return n;
+}
+
+/* The postal address of a point; the number stands before the first thoroughfare. */
+static void addresstext(int r, int p, int withpremise, const char **user, char *out, int len)
+{
+    static const char *tags[] = { "ORC", "ORD", "SBN", "BNA", "POB", "DST", "STM", "DDL", "DLO", "PTN", "PCD" };
+    char v[256], num[64] = "", t[320];
+    int i, n = 0;
+    out[0] = 0;
+    if (withpremise) field(r, p, "NUM", user, num, sizeof num);
+    for (i = withpremise ? 0 : 5; i < 11; i++) {
+        field(r, p, tags[i], user, v, sizeof v);
+        if (*num && i >= 5 && (*v || i == 7)) {
+            snprintf(t, sizeof t, "%s%s%s", num, *v && i < 7 ? " " : "", i < 7 ? v : "");
+            n = join(out, len, n, t);
+            num[0] = 0;
+            if (i < 7) continue;
+        }
+        n = join(out, len, n, v);
+    }
+}
+
+static short addressof(int recno, short dpno, int withpremise, const char **user, char *buf, short len)
+{
+    int r, p;
+    put(buf, len, "");
+    if (!point(recno, dpno, &r, &p)) return seterr(1105, "No such hit or delivery point");
+    addresstext(r, p, withpremise, user, buf, len);
+    return 0;
+}
+
+short PC_GetAddress(int recno, short dpno, char *buf, short len)
+{
+    return addressof(recno, dpno, 1, NULL, buf, len);
+}
+
+short PC_GetUserAddress(int recno, short dpno, char *buf, short len, const char *num, const char *prem, const char *org)
+{
+    const char *user[] = { num, prem, org };
+    return addressof(recno, dpno, 1, user, buf, len);
+}
+
+short PC_GetThorough(int recno, short dpno, char *buf, short len)
+{
+    return addressof(recno, dpno, 0, NULL, buf, len);
+}
+
+short PC_GetUserDataFormatted(int recno, short dpno, char *buf, short len, const char *num, const char *prem, const char *org)
+{
+    const char *user[] = { num, prem, org };
+    int r, p;
+    put(buf, len, "");
+    if (!point(recno, dpno, &r, &p)) return seterr(1105, "No such hit or delivery point"), 0;
+    return (short)formatted(r, p, user, buf, len);
+}
+
+short PC_GetPremise(int recno, short dpno, char *buf, short len, char *sort, short sortlen, char *dps, short dpslen)
+{
+    char names[512], v[256];
+    int r, p, row;
+    put(buf, len, "");
+    put(sort, sortlen, "");
+    put(dps, dpslen, "");
+    if (!point(recno, dpno, &r, &p)) return seterr(1105, "No such hit or delivery point");
+    row = recs[r].first + p;
+    premtext(r, p, NULL, buf, len);
+    snprintf(names, sizeof names, "%06d %s %s %s", atoi(cell(row, "NUM")), cell(row, "BNA"), cell(row, "SBN"), cell(row, "ORC"));
+    tidytext(names);
+    put(sort, sortlen, names);
+    value(r, p, "DPX", v, sizeof v);
+    put(dps, dpslen, v);
+    return 0;
+}
+
+/* The premises of record r, one a line, appended at n. */
+static int premlines(int r, char *out, int len, int n)
+{
+    char v[512];
+    int p;
+    for (p = 0; p < recs[r].count; p++) {
+        premtext(r, p, NULL, v, sizeof v);
+        if (n) n = append(out, len, n, "\r\n");
+        n = append(out, len, n, v);
+    }
+    return n;
+}
+
+short PC_GetPremsFormatted(int recno, char *buf, short len)
+{
+    if (recno < 0 || recno >= nhit) return put(buf, len, ""), seterr(1105, "No such hit");
+    put(buf, len, "");
+    premlines(hits[recno].rec, buf, len, 0);
+    return 0;
+}
+
+/* which 0: the hit's record; 1: every record of its postcode; 2: of its street and post town. */
+static short premsfor(int recno, int which, char *title, short titlelen, char *prems, int premslen)
+{
+    static const char *keys[][2] = { { "PCD", "PCD" }, { "PCD", "PCD" }, { "STM", "PTN" } };
+    char t[512], v[256];
+    int r, f, k, n = 0;
+    put(title, titlelen, "");
+    put(prems, premslen, "");
+    if (recno < 0 || recno >= nhit) return seterr(1105, "No such hit");
+    r = hits[recno].rec;
+    f = recs[r].first;
+    t[0] = 0;
+    value(r, 0, "DST", v, sizeof v);
+    n = join(t, sizeof t, 0, v);
+    value(r, 0, "STM", v, sizeof v);
+    n = join(t, sizeof t, n, v);
+    value(r, 0, "PCD", v, sizeof v);
+    join(t, sizeof t, n, v);
+    put(title, titlelen, t);
+    for (n = 0, k = 0; k < nrec; k++)
+        if (which ? !strcmp(cell(recs[k].first, keys[which][0]), cell(f, keys[which][0]))
+                        && !strcmp(cell(recs[k].first, keys[which][1]), cell(f, keys[which][1]))
+                  : k == r)
+            n = premlines(k, prems, premslen, n);
+    return 0;
+}
+
+short PC_GetPremsForPCR(int recno, char *title, short titlelen, char *prems, int premslen)
+{
+    return premsfor(recno, 0, title, titlelen, prems, premslen);
+}
+
+short PC_GetPremsForPC(int recno, char *title, short titlelen, char *prems, int premslen)
+{
+    return premsfor(recno, 1, title, titlelen, prems, premslen);
+}
+
+short PC_GetPremsForStr(int recno, char *title, short titlelen, char *prems, int premslen)
+{
+    return premsfor(recno, 2, title, titlelen, prems, premslen);
+}
+
+/* "TAG=value" for each of the tags, joined by ";". */
+static short tagtext(int recno, short dpno, const char *tags, char *buf, short len)
+{
+    char tag[4], v[256], item[300];
+    int r, p, n = 0;
+    put(buf, len, "");
+    if (!point(recno, dpno, &r, &p)) return seterr(1105, "No such hit or delivery point");
+    for (; *tags; tags += 3) {
+        snprintf(tag, sizeof tag, "%.3s", tags);
+        value(r, p, tag, v, sizeof v);
+        snprintf(item, sizeof item, "%s%s=%s", n ? ";" : "", tag, v);
+        n = append(buf, len, n, item);
+    }
+    return 0;
+}
+
+short PC_GetPostzon(int recno, short dpno, char *buf, short len) { return tagtext(recno, dpno, "GREGRNSGESGNWCDNHSPCG", buf, len); }
+short PC_GetGeoData(int recno, short dpno, char *buf, short len) { return tagtext(recno, dpno, "LTOLGOLTELGEGMEGMN", buf, len); }
+short PC_GetOther(int recno, short dpno, char *buf, short len) { return tagtext(recno, dpno, "CATSCD", buf, len); }
+
+/* ---------------------------------------------------------------- NLPG */
+
+short PC_GetNLPGFields(int recno, short dpno, char *saon, short saonlen, char *paon, short paonlen, char *street, short streetlen,
+                       char *locality, short localitylen, char *town, short townlen, char *county, short countylen,
+                       char *posttown, short posttownlen, char *postcode, short postcodelen)
+{
+    char a[520], b[256];
+    int r, p;
+    char *bufs[] = { saon, paon, street, locality, town, county, posttown, postcode };
+    short lens[] = { saonlen, paonlen, streetlen, localitylen, townlen, countylen, posttownlen, postcodelen };
+    const char *tags[] = { "SBN", "", "STM", "DLO", "PTN", "CCN", "PTN", "PCD" };
+    int i;
+    for (i = 0; i < 8; i++) put(bufs[i], lens[i], "");
+    if (!point(recno, dpno, &r, &p)) return seterr(1105, "No such hit or delivery point");
+    for (i = 0; i < 8; i++) {
+        value(r, p, tags[i], a, sizeof a);
+        put(bufs[i], lens[i], a);
+    }
+    value(r, p, "BNA", a, sizeof a);
+    value(r, p, "NUM", b, sizeof b);
+    snprintf(a + strlen(a), sizeof a - strlen(a), "%s%s", *a && *b ? " " : "", b);
+    put(paon, paonlen, a);
+    return 0;
+}
+
+short PC_MatchNLPGAddress(const char *saon, const char *paon, const char *street, const char *locality, const char *town,
+                          const char *county, const char *posttown, const char *postcode, char *hs, char *rs, char *ds, short numlen)
+{
+    const char *parts[] = { saon, paon, street, locality, town, county, posttown, postcode };
+    char text[1024] = "";
+    int i;
+    for (i = 0; i < 8; i++)
+        if (parts[i] && *parts[i]) snprintf(text + strlen(text), sizeof text - strlen(text), "%s%s", *text ? ", " : "", parts[i]);
+    return match(text, 0, hs, rs, ds, numlen);
+}
+
+/* ---------------------------------------------------------------- credits: the stand-in holds none */
+
+short PC_IsPerClick(void) { return flag("PerClick"); }
+unsigned PC_GetCredits(void) { return 0; }
+
+short PC_SetCredits(const char *credits, const char *issued, const char *expires, const char *hash)
+{
+    (void)credits, (void)issued, (void)expires, (void)hash;
+    return seterr(1229, "The credit pack can't be verified");
+}
+
+const char *PC_GetCreditPackStatus(void) { return "No credit pack is loaded"; }
+
+/* ---------------------------------------------------------------- text helpers */
+
+short PC_DoCase(char *data, const char *tag)
+{
+    applycase(data, tag);
+    return 0;
+}
+
+short PC_IsNumericPremise(const char *data, short len)
+{
+    char s[64];
+    const char *c = s;
+    int part;
+    snprintf(s, sizeof s, "%.*s", len < 0 ? 0 : len, data);
+    for (part = 0; part < 2; part++) {
+        if (!isdigit((unsigned char)*c)) return 0;
+        while (isdigit((unsigned char)*c)) c++;
+        if (isalpha((unsigned char)*c)) c++;
+        if (*c != '-') break;
+        c++;
+    }
+    return *c == 0;
+}
+
+/* ---------------------------------------------------------------- radius listing */
+
+short PC_GetPremsForRadiusCount(char *title, short titlelen, char *buf, unsigned buflen, int start, int count)
+{
+    char t[200], a[1024];
+    unsigned prems = 0;
+    int i, k, p, n = 0;
+    for (i = 0; i < nnear; i++) prems += recs[nears[i].rec].count;
+    snprintf(t, sizeof t, "%d records, %u premises within %.0f metres", nnear, prems, nearRadius);
+    put(title, titlelen, t);
+    put(buf, (int)buflen, "");
+    if (start < 0 || start >= (int)prems) return seterr(1105, "No such place in the radius result");
+    for (i = start; i < start + count && nearplace(i, &k, &p); i++) {
+        addresstext(nears[k].rec, p, 1, NULL, a, sizeof a);
+        snprintf(t, sizeof t, "%s%.2f ", n ? "\r\n" : "", nears[k].dist);
+        n = append(buf, (int)buflen, n, t);
+        n = append(buf, (int)buflen, n, a);
+    }
     return 0;
 }
