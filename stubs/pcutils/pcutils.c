@@ -1028,19 +1028,20 @@ short PC_SetCtlValue(const char *file, const char *group, const char *key, const
 
 short PC_SaveAddressSpec(void)
 {
-    char key[16], v[2] = "";
-    const char *names = "Language\0LetterCase\0Layout\0Format\0PremiseTidy\0";
+    static const char *names[] = { "Language", "LetterCase", "Layout", "Format", "PremiseTidy" };
     const char chars[] = { language, lettercase, layout, format, tidy };
+    char key[16], v[2] = "", saved[4];
     int i;
     if (!isopen) return seterr(1318, "The address database is not open");
-    for (i = 0; i < 5; i++, names += strlen(names) + 1) {
+    for (i = 0; i < 5; i++) {
         v[0] = chars[i];
-        ini_set(ctlfile, "Address", names, v, 1);
+        ini_set(ctlfile, "Address", names[i], v, 1);
     }
     ini_set(ctlfile, "Address", "Separator", separator, 1);
+    /* every set line, and every saved line that is now clear */
     for (i = 0; i < MAXLINE; i++) {
         sprintf(key, "Line%d", i);
-        if (linedets[i][0] || ini_get(ctlfile, "Address", key, v, 1) == 0) ini_set(ctlfile, "Address", key, linedets[i], 1);
+        if (linedets[i][0] || ini_get(ctlfile, "Address", key, saved, sizeof saved) == 0) ini_set(ctlfile, "Address", key, linedets[i], 1);
     }
     return 0;
 }
