@@ -73,6 +73,11 @@ namespace Cyreria.PostCoderNet.Tests
             Assert.Equal("Rose House,High Street,ZX1 2AB", api.BuildMatchTermFromNLPG(request));
             request.SAON = "0012A0014BFlats";
             Assert.Equal("Flats,12A-14B,Rose House,High Street,ZX1 2AB", api.BuildMatchTermFromNLPG(request));
+
+            request = new NLPGRequest { PAON = "0016      ", Street = "High Street", Postcode = "ZX1 2AB" };
+            Assert.Equal("0016,High Street,ZX1 2AB", api.BuildMatchTermFromNLPG(request));
+            address = Assert.Single(api.MatchPostalAddress(request).PostalAddressList);
+            Assert.Equal("16", Assert.Single(address.Premises).Number);
         }
 
         [Fact]
@@ -248,6 +253,8 @@ namespace Cyreria.PostCoderNet.Tests
                 Assert.Equal("Kingsford West", address.Extended.LocalAuthorityWardName);
                 Assert.Equal("471200", address.Extended.GridEastingMetres);
                 Assert.Equal("Cymru", address.Extended.CountryName);
+                Assert.Equal("00CD01", address.Extended.LocalAuthorityWardCode);
+                Assert.Equal("6CD", address.Extended1.PrimaryCareOrganisationCode);
             }
             finally
             {

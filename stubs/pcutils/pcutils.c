@@ -248,9 +248,14 @@ static void mixedcase(char *s)
     }
 }
 
+/* The postcode, DPX and codes keep the case they are stored in. */
+static const char *keepcase = " PCD DPX CAT SCD WCD NHS PCG PNH LNC SRN PRN LCC LPC ECC EAC EWC EPC EUC NPC NSC NRC DOI ";
+
 static void applycase(char *s, const char *tag)
 {
-    if (tag && (!strncasecmp(tag, "PCD", 3) || !strncasecmp(tag, "DPX", 3))) return;
+    char t[6];
+    snprintf(t, sizeof t, " %.3s ", tag ? tag : "");
+    if (strcasestr(keepcase, t)) return;
     if (lettercase == 'M') mixedcase(s);
     else for (; *s; s++) *s = toupper((unsigned char)*s);
 }
@@ -390,12 +395,27 @@ static int pchits(const char *pc)
     return nhit;
 }
 
+/* Whether a number in text meets the premise number num by its value: "0016" is 16, "116" is not. */
+static int number(const char *text, const char *num)
+{
+    size_t n = strspn(num, "0123456789"), rest = strlen(num + n);
+    const char *s;
+    char *end;
+    if (!n) return words(text, num);
+    for (s = text; *s; s++)
+        if (isdigit((unsigned char)*s) && (s == text || !isalnum((unsigned char)s[-1]))
+            && strtol(s, &end, 10) == atol(num) && !strncasecmp(end, num + n, rest) && !isalnum((unsigned char)end[rest]))
+            return 1;
+    return 0;
+}
+
 /* How many of a point's premise parts stand in text. */
 static int pinscore(int r, int p, const char *text)
 {
     static const char *parts[] = { "SBN", "BNA", "NUM", "POB", "ORC" };
     int i, n = 0;
-    for (i = 0; i < 5; i++) n += words(text, cell(recs[r].first + p, parts[i]));
+    for (i = 0; i < 5; i++)
+        n += i == 2 ? number(text, cell(recs[r].first + p, "NUM")) : words(text, cell(recs[r].first + p, parts[i]));
     return n;
 }
 
