@@ -1321,7 +1321,7 @@ namespace Cyreria.PostCoderNet
         public short GetPostcode(string instr, ref short pcpos, ref string pc)
         {
             //Function returns 0 if no errors
-            StringBuilder pos = new StringBuilder("", 20);
+            StringBuilder pos = new StringBuilder("0", 20);
 
             StringBuilder postc = new StringBuilder("", 20);
 
@@ -1334,8 +1334,8 @@ namespace Cyreria.PostCoderNet
 
             pc = postc.ToString();
 
-            // Convert.ToInt16 throws if the native call leaves the position buffer empty or not
-            // numeric; this buffer is not seeded with a fallback.
+            // The position buffer is seeded with 0, so a call that leaves it untouched (no
+            // postcode found) parses as 0 and the caller gets the native return code.
             pcpos = Convert.ToInt16(pos.ToString());
 
             return result;

@@ -283,16 +283,20 @@ namespace Cyreria.PostCoderNet.Net
             PostCoderNetReturn ret = new PostCoderNetReturn();
             ArrayList returnArray = new ArrayList();
             string ucSearchMethod = searchmethod.ToUpper();
+            // The caller's numbers are parsed before the serialisation lock is taken, so a value
+            // that is not a number throws without leaving the lock held.
+            double col1 = double.Parse(coordinate1);
+            double col2 = double.Parse(coordinate2);
+            double dist = double.Parse(distance);
+            short ord = short.Parse(order);
+            int liststartNum = int.Parse(liststart);
+            int lr = int.Parse(numlistrecs);
 
             if (InitPostCoder(ret))
             {
                 long searchRecords = 0;
                 uint totalPremises = 0;
                 short connect = -1;
-                double col1 = double.Parse(coordinate1);
-                double col2 = double.Parse(coordinate2);
-                double dist = double.Parse(distance);
-                short ord = short.Parse(order);
                 bool main = mainland.ToUpper() == "TRUE";
 
                 if (ucSearchMethod == NearestAddresses.SearchFrom.POSTCODE.ToString())
@@ -317,9 +321,9 @@ namespace Cyreria.PostCoderNet.Net
                             col1 = double.Parse(gme);
                             col2 = double.Parse(gmn);
                             ucSearchMethod = NearestAddresses.SearchFrom.EASTINGNORTHING.ToString();
-                            // A postcode containing "BT" is taken as Northern Ireland and switches
+                            // A postcode starting with "BT" is taken as Northern Ireland and switches
                             // the mainland flag off, which overrides the mainland argument.
-                            main = !postcode.ToUpper().Contains("BT");     //check for Northern Ireland
+                            main = !postcode.ToUpper().StartsWith("BT");     //check for Northern Ireland
                             
                         }
                         
@@ -332,8 +336,6 @@ namespace Cyreria.PostCoderNet.Net
                         return ret;
                     }
                 }
-
-                int liststartNum = int.Parse(liststart);
 
                 // List start is one-based, so zero is rejected before any list is cleared.
                 // Negative values are not rejected here.
@@ -395,7 +397,6 @@ namespace Cyreria.PostCoderNet.Net
                 for (bool error = searchRecords <= 0; !error; error = true)
                 {
                     int ls = int.Parse(liststart);
-                    int lr = int.Parse(numlistrecs);
                     if (listtype.ToUpper() == NearestAddresses.ListType.PREMISE.ToString())
                     {
                         // totalPremises is unsigned and ls is an int, so the comparison is done as
@@ -627,12 +628,10 @@ namespace Cyreria.PostCoderNet.Net
         public PostCoderNetReturn PremiseForUDPRNList(string udprnList)
         {
             PostCoderNetReturn ret = new PostCoderNetReturn();
-            // The premise level is read before InitPostCoder, so it reflects whatever state the
-            // engine is in at that moment.
-            bool premiseLevel = Convert.ToBoolean(pc.GetPremiseLevel());
             ArrayList returnArray = new ArrayList();
             if (InitPostCoder(ret))
             {
+                bool premiseLevel = Convert.ToBoolean(pc.GetPremiseLevel());
 
                 pc.ClearAll();
                 short iMatch = 0;
@@ -705,7 +704,7 @@ namespace Cyreria.PostCoderNet.Net
                     if (double.TryParse(nlpgItem.SAON.Substring(5, 4), System.Globalization.NumberStyles.Integer, System.Globalization.NumberFormatInfo.CurrentInfo, out saonNum))
                     {
                         matchStrings[1] += "-" + saonNum.ToString();
-                        if (nlpgItem.SAON.Substring(9, 1) != "")
+                        if (nlpgItem.SAON.Substring(9, 1) != " ")
                         {
                             matchStrings[1] += nlpgItem.SAON.Substring(9, 1);
                         }
@@ -891,10 +890,9 @@ namespace Cyreria.PostCoderNet.Net
             get
             {
                 // Registration details are read once from the database and cached for the life of
-                // this object.
-                if (registrationDetails == null)
+                // this object; while the database cannot be opened they stay null.
+                if (registrationDetails == null && InitPostCoder())
                 {
-                    InitPostCoder();
                     registrationDetails = new RegistrationDetails(pc);
                     ClosePostCoder();
                 }

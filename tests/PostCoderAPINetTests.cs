@@ -99,6 +99,7 @@ namespace Cyreria.PostCoderNet.Tests
             ret = api.SearchNearestAddresses("LATITUDELONGITUDE", "54.58", "-5.94", "", "100", "", "0", "false", "POSTCODE", "1", "5");
             Assert.Equal("BT9 9ZZ", Assert.Single(ret.PostalAddressList).PostCode);
             Assert.Equal("BT9 9ZZ", api.SearchNearestAddresses("POSTCODE", "0", "0", "BT9 9ZZ", "10", "", "0", "true", "POSTCODE", "1", "5").PostalAddressList[0].PostCode);
+            Assert.Equal("ZX9 4BT", api.SearchNearestAddresses("POSTCODE", "0", "0", "ZX9 4BT", "10", "", "0", "true", "POSTCODE", "1", "5").PostalAddressList[0].PostCode);
         }
 
         [Fact]
@@ -112,6 +113,12 @@ namespace Cyreria.PostCoderNet.Tests
             Assert.Equal(1007, ret.ErrorCode);
             Assert.Empty(ret.PostalAddressList);
             Assert.Equal(1007, api.SearchNearestAddresses("POSTCODE", "0", "0", "ZX1 2AB", "1000", "", "0", "true", "POSTCODE", "4", "5").ErrorCode);
+
+            Assert.Throws<FormatException>(() => api.SearchNearestAddresses("POSTCODE", "", "", "ZX1 2AB", "1000", "", "0", "true", "PREMISE", "1", "5"));
+            Thread other = new Thread(() => ret = Engine.Api().PremiseListAddress("ZX1 2AB"));
+            other.Start();
+            other.Join();
+            Assert.Single(ret.PostalAddressList);
         }
 
         [Fact]
@@ -147,6 +154,7 @@ namespace Cyreria.PostCoderNet.Tests
             PostalAddress[] list = Engine.Api().PremiseForUDPRNList("10000003,99999999,10000013").PostalAddressList;
 
             Assert.Equal(2, list.Length);
+            Assert.Equal("-1.00", list[0].Premises[0].NearestDistance);
             Assert.Equal("Flat 1, Ivy Court, High Street, Ashforth, Westshire, ZX1 2AB", list[0].FullSummaryRow(0));
             Assert.Equal(33350, list[1].GridEasting);
             Assert.Equal(37450, list[1].GridNorthing);
@@ -202,8 +210,10 @@ namespace Cyreria.PostCoderNet.Tests
             });
             holder.Start();
             held.WaitOne();
+            PostCoderAPINet registration = Engine.Api();
             try
             {
+                Assert.Null(registration.RegistrationOptions);
                 PostCoderNetReturn ret = Engine.Api().PremiseListAddress("ZX1 2AB");
                 Assert.Equal("Request denied due to timeout.", ret.ErrorMessage);
                 Assert.Equal((short)PafReturnCodes.MutexFailure, ret.ErrorCode);
@@ -222,6 +232,7 @@ namespace Cyreria.PostCoderNet.Tests
                 release.Set();
                 holder.Join();
             }
+            Assert.Equal("Example Customer Ltd", registration.RegistrationOptions.CustomerName);
         }
 
         [Fact]
@@ -247,7 +258,7 @@ namespace Cyreria.PostCoderNet.Tests
             try
             {
                 api.Language = PostalLanguage.Welsh;
-                PostalAddress address = api.PremiseListAddress("ZX9 4EF").PostalAddressList[0];
+                PostalAddress address = api.PremiseListAddress("ZX9 4BT").PostalAddressList[0];
                 Assert.Equal("Ffordd Yr Orsaf", address.Street);
                 Assert.Equal("Rhydybrenin", address.PostTown);
                 Assert.Equal("Kingsford West", address.Extended.LocalAuthorityWardName);

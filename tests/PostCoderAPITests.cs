@@ -129,7 +129,7 @@ namespace Cyreria.PostCoderNet.Tests
             Assert.Equal("4", text);
             Assert.Equal(1, pc.FindDeliveryPoint(10000012, ref hits, ref recno, ref dpno));
             pc.GetTag(0, dpno, "PCD:", ref text);
-            Assert.Equal("ZX9 4EF", text);
+            Assert.Equal("ZX9 4BT", text);
 
             Assert.Equal(0, pc.FindDeliveryPoint("ZX1 2AB", "9Z", ref hits, ref recno, ref dpno));
             Assert.Equal(0, hits);
@@ -170,8 +170,8 @@ namespace Cyreria.PostCoderNet.Tests
             Assert.Equal(3, pc.PostcodeUpdate("ZX1 2AX", "", ref newpc, ref newdps, ref dates));
             Assert.Equal("ZX1 2AB", newpc);
             Assert.Equal("20240401", dates);
-            Assert.Equal(1, pc.PostcodeUpdate("ZX9 4EF", "", ref newpc, ref newdps, ref dates));
-            Assert.Equal("ZX9 4EF", newpc);
+            Assert.Equal(1, pc.PostcodeUpdate("ZX9 4BT", "", ref newpc, ref newdps, ref dates));
+            Assert.Equal("ZX9 4BT", newpc);
             Assert.Equal(100, pc.PostcodeUpdate("ZX9 9ZZ", "", ref newpc, ref newdps, ref dates));
         }
 
@@ -213,7 +213,7 @@ namespace Cyreria.PostCoderNet.Tests
                 Assert.Equal("N\r\nNUM: STM:\r\n\r\nPTN:", text);
                 pc.SetLetterCase('M');
                 Assert.Equal('M', pc.GetLetterCase());
-                pc.FindAddressKey("ZX9 4EF", "1A", ref hits, ref recno, ref dpno);
+                pc.FindAddressKey("ZX9 4BT", "1A", ref hits, ref recno, ref dpno);
                 pc.SetLanguage('W');
                 Assert.Equal('W', pc.GetLanguage());
                 pc.GetDataFormatted(0, dpno, ref text);
@@ -226,7 +226,7 @@ namespace Cyreria.PostCoderNet.Tests
                 pc.SetPremiseTidy('Y');
                 Assert.Equal('Y', pc.GetPremiseTidy());
                 pc.GetUserAddress(0, dpno, ref text, " 5 ", "The   Lodge", "");
-                Assert.Equal("The Lodge / 5 Ffordd Yr Orsaf / Rhydybrenin / ZX9 4EF", text);
+                Assert.Equal("The Lodge / 5 Ffordd Yr Orsaf / Rhydybrenin / ZX9 4BT", text);
 
                 Assert.Equal(0, pc.SaveAddressSpec());
                 pc.GetCtlValue(ctl, "Address", "Line0", ref text);

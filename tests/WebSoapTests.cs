@@ -46,7 +46,7 @@ namespace Cyreria.PostCoderNet.Tests
             MatchAddressAddress match = Assert.Single(client.getMatchAddress("Acme Widgets Ltd, 16 High Street, ZX1 2AB", "", "", "").addresses);
             Assert.Equal("Acme Widgets Ltd", Assert.Single(match.premises).organisation);
             Assert.Equal("High Street", Assert.Single(client.EndgetThrfareAddresses(client.BegingetThrfareAddresses("ZX1 2AB", "", "", "", null, null)).addresses).street);
-            Assert.Equal("Kingsford West", client.getPostzon("ZX9 4EF", "", "", "").localauthoritywardname);
+            Assert.Equal("Kingsford West", client.getPostzon("ZX9 4BT", "", "", "").localauthoritywardname);
         }
 
         [Fact]

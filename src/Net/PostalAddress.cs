@@ -461,9 +461,7 @@ namespace Cyreria.PostCoderNet.Net {
         public string SummaryRow() {
             string result;
 
-            // The field order here differs from GetAddressLines: DependentLocality comes before
-            // DoubleDependentLocality.
-            result = Utils.CheckExists(this.DependentStreet) + Utils.CheckExists(this.Street) + Utils.CheckExists(this.DependentLocality) + Utils.CheckExists(this.DoubleDependentLocality) + Utils.CheckExists(this.PostTown) + Utils.CheckExists(this.County) + Utils.CheckExists(this.PostCode);
+            result = Utils.CheckExists(this.DependentStreet) + Utils.CheckExists(this.Street) + Utils.CheckExists(this.DoubleDependentLocality) + Utils.CheckExists(this.DependentLocality) + Utils.CheckExists(this.PostTown) + Utils.CheckExists(this.County) + Utils.CheckExists(this.PostCode);
             result = Utils.TrimAddressLine(result);
             
             return result;
@@ -474,9 +472,9 @@ namespace Cyreria.PostCoderNet.Net {
         /// </summary>
         /// <returns>A string of the address</returns>
         public string FullSummaryRow(int premiseIndex) {
-            // An index past the end gives the line without a premise. A negative index throws, and
-            // so does a null Premises.
-            if (this.Premises.Length > premiseIndex) {
+            // An index past the end, or a premise slot left null, gives the line without a premise.
+            // A negative index throws, and so does a null Premises.
+            if (this.Premises.Length > premiseIndex && this.Premises[premiseIndex] != null) {
                 return this.FullSummaryRow(this.Premises[premiseIndex]);
             } else {
                 return SummaryRow();
