@@ -19,7 +19,7 @@ namespace Cyreria.PostCoderNet.Net
         // ***************************************************
 
         private PafReturnCodes lastReturnCode;
-        private bool throwExeceptions = false;
+        private bool throwExceptions = false;
         private string proControlFileLocation = @"C:\Program Files\WelreTra\PostCoder API\pcutils.ctl";
         private MatchType matchMode = MatchType.Traditional;
 
@@ -95,13 +95,13 @@ namespace Cyreria.PostCoderNet.Net
             if (InitPostCoder(ret))
             {
                 pc.ClearAll();
-                short iMatch = 0;
-                int iShort = 0;
-                short iVerify = 0;
-                string sVerify = "";
-                string sPostal = "";
+                short hits = 0;
+                int recno = 0;
+                short dpno = 0;
+                string postcode = "";
+                string premise = "";
                 
-                ret.LastOperationReturnCode = pc.RapidAddress(searchString, ref iMatch, ref iShort, ref iVerify, ref sVerify, ref sPostal);
+                ret.LastOperationReturnCode = pc.RapidAddress(searchString, ref hits, ref recno, ref dpno, ref postcode, ref premise);
                 ret.LastOperation = LastOperationType.RapidAddress;
 
                 switch (ret.LastOperationReturnCode)
@@ -117,7 +117,7 @@ namespace Cyreria.PostCoderNet.Net
                         // Only the first address built gets firstRecord true; the constructor may
                         // use it for one-off setup.
                         bool premiseLevel = Convert.ToBoolean(pc.GetPremiseLevel());
-                        for (int i = 0; i < iMatch; i++)
+                        for (int i = 0; i < hits; i++)
                         {
                             pc.GetDataFormatted(i, 0, ref buffer);
                             returnArray.Add(new PostalAddress(pc, i, -1, false, premiseLevel, firstRecord));
@@ -182,13 +182,13 @@ namespace Cyreria.PostCoderNet.Net
             PostCoderNetReturn ret = new PostCoderNetReturn();
           
 
-            short matchGetPostcodeScore = 0;
-            string matchGetPostcode = "";
+            short postcodePosition = 0;
+            string postcode = "";
             ArrayList returnArray = new ArrayList();
             if (InitPostCoder(ret))
             {
                 // premise preprocessing
-                short getPostcodeReturn = pc.GetPostcode(searchString, ref matchGetPostcodeScore, ref matchGetPostcode);
+                short getPostcodeReturn = pc.GetPostcode(searchString, ref postcodePosition, ref postcode);
 
 
                 pc.ClearAll();
@@ -196,27 +196,27 @@ namespace Cyreria.PostCoderNet.Net
                 // With checkPostCode false the match runs whatever the postcode lookup returned.
                 if ((getPostcodeReturn == (short)PafReturnCodes.Success) | (!checkPostCode))
                 {
-                    short matchAddressReturn = 0;
-                    int iMatch = 0;
-                    short iVerify = 0;
-                    int matchScore = 0;
+                    short hits = 0;
+                    int recno = 0;
+                    short dpno = 0;
+                    int matchReturn = 0;
 
                     switch (matchMode)
                     {
                         case MatchType.Traditional:
-                            matchScore = pc.MatchAddress(searchString, ref matchAddressReturn, ref iMatch, ref iVerify);
+                            matchReturn = pc.MatchAddress(searchString, ref hits, ref recno, ref dpno);
                             break;
                         case MatchType.Any:
-                            matchScore = pc.MatchAny(searchString, ref matchAddressReturn, ref iMatch, ref iVerify);
+                            matchReturn = pc.MatchAny(searchString, ref hits, ref recno, ref dpno);
                             break;
                     }
 
-                    // The match score is reported as the return code. Success (0) is not among the
-                    // cases below, so a zero score yields an empty list.
-                    ret.LastOperationReturnCode = (short)matchScore;
+                    // The match's return code is reported. Success (0) is not among the cases
+                    // below, so a return of 0 yields an empty list.
+                    ret.LastOperationReturnCode = (short)matchReturn;
                     ret.LastOperation = LastOperationType.MatchAddress;
 
-                    switch (matchScore)
+                    switch (matchReturn)
                     {
 
                         case (short)PafReturnCodes.NoAction:
@@ -226,16 +226,16 @@ namespace Cyreria.PostCoderNet.Net
                             PostalAddress.SetFixedFormat(pc);
                             bool firstRecord = true;
                             bool premiseLevel = Convert.ToBoolean(pc.GetPremiseLevel());
-                            for (int i = 0; i < matchAddressReturn; i++)
+                            for (int i = 0; i < hits; i++)
                             {
                                 pc.GetDataFormatted(i, 0, ref buffer);
 
-                                string diaList = "";
-                                pc.GetTag(i, -1, "dpx:", ref diaList);
+                                string dpxTag = "";
+                                pc.GetTag(i, -1, "dpx:", ref dpxTag);
 
                                 // A non-empty "dpx:" tag means the match is on a delivery point;
                                 // only the Traditional constructor is given this flag.
-                                bool usingDP = diaList != "";
+                                bool usingDP = dpxTag != "";
 
                                 int arrayIndex = 0;
                                 switch (matchMode)
@@ -269,7 +269,7 @@ namespace Cyreria.PostCoderNet.Net
         {
             lastReturnCode = (PafReturnCodes)retCode;
             // Throws only when exceptions are enabled; the code is recorded either way.
-            if (((lastReturnCode != PafReturnCodes.Success) & (throwExeceptions != false)))
+            if (((lastReturnCode != PafReturnCodes.Success) & (throwExceptions != false)))
             {
                 throw new PostCoderNetException(lastReturnCode);
             }
@@ -442,7 +442,7 @@ namespace Cyreria.PostCoderNet.Net
                         // Only a positive (premise) index carries a premise offset into the
                         // connected record; a negative (record) index shows the record from its
                         // first line.
-                        short clearIndex = (short)((ls >= 0) ? thisIndex : 0);
+                        short dpIndex = (short)((ls >= 0) ? thisIndex : 0);
                         long go = pc.BasicSearch("URN_L", foundUrn.ToString());
                         go = pc.BasicConnect();
                         if (go == 1)
@@ -453,11 +453,11 @@ namespace Cyreria.PostCoderNet.Net
                                 // premise-level.
                                 if (prevUrn != foundUrn)
                                 {
-                                    returnArray.Add(new PostalAddress(pc, 0, clearIndex, thisDistance, premiseLevel));
+                                    returnArray.Add(new PostalAddress(pc, 0, dpIndex, thisDistance, premiseLevel));
                                 }
                                 else if (premiseLevel)
                                 {
-                                    pc.GetDataFormatted(0, clearIndex, ref buffer);
+                                    pc.GetDataFormatted(0, dpIndex, ref buffer);
                                     PostalAddress pA = (PostalAddress)returnArray[returnArray.Count - 1];
                                     int premNo = pA.Premises.Length + 1;
                                     Array.Resize<Premise>(ref pA.Premises, premNo);
@@ -508,16 +508,16 @@ namespace Cyreria.PostCoderNet.Net
             if (InitPostCoder())
             {
                 pc.ClearAll();
-                short iVerify = 0;
-                string sVerify = "";
-                short success = pc.GetPostcode(SearchString, ref iVerify, ref sVerify);
+                short postcodePosition = 0;
+                string postcode = "";
+                short success = pc.GetPostcode(SearchString, ref postcodePosition, ref postcode);
                 try
                 {
-                    sVerify = sVerify.Replace(" ", "");
+                    postcode = postcode.Replace(" ", "");
                     // The postcode is normalised to a single space before the last three
                     // characters, e.g. "AB12CD" becomes "AB1 2CD". Strings shorter than three
                     // characters throw, and the catch leaves them unspaced.
-                    sVerify = sVerify.Substring(0, sVerify.Length - 3) + " " + sVerify.Substring(sVerify.Length - 3, 3);
+                    postcode = postcode.Substring(0, postcode.Length - 3) + " " + postcode.Substring(postcode.Length - 3, 3);
                 }
                 catch
                 {
@@ -528,10 +528,10 @@ namespace Cyreria.PostCoderNet.Net
                 {
                     case (short)PafReturnCodes.Success:
                         string NewPostcode = "";
-                        string RecodeDate = "";
-                        string RecodeFlag = "";
+                        string NewDps = "";
+                        string RecodeDates = "";
                         
-                        success = pc.PostcodeUpdate(sVerify, "", ref NewPostcode, ref RecodeDate, ref RecodeFlag);
+                        success = pc.PostcodeUpdate(postcode, "", ref NewPostcode, ref NewDps, ref RecodeDates);
                         
                         switch (success)
                         {
@@ -541,13 +541,13 @@ namespace Cyreria.PostCoderNet.Net
                             case (short)PafReturnCodes.ListDone:
 
                                 ret.pcupdate.postcode_updated = success.ToString();
-                                ret.pcupdate.oldpostcode = sVerify;
+                                ret.pcupdate.oldpostcode = postcode;
 
                                 // Recodes come back comma-separated. A date with the same position
                                 // is used for each new postcode; when there are fewer dates, the
                                 // first one is reused.
                                 string[] newPostCodes = NewPostcode.Split(',');
-                                string[] dates = RecodeFlag.Split(',');
+                                string[] dates = RecodeDates.Split(',');
                                 
                                 // Split always returns at least one element, so an empty
                                 // NewPostcode still gives one entry holding an empty string.
@@ -634,9 +634,9 @@ namespace Cyreria.PostCoderNet.Net
                 bool premiseLevel = Convert.ToBoolean(pc.GetPremiseLevel());
 
                 pc.ClearAll();
-                short iMatch = 0;
-                int iShort = 0;
-                short iVerify = 0;
+                short hits = 0;
+                int recno = 0;
+                short dpno = 0;
 
                 int functionReturn = 0; 
                 // This always reports 0; the per-record return codes collected below are not
@@ -650,15 +650,15 @@ namespace Cyreria.PostCoderNet.Net
                 string[] udprns = udprnList.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < udprns.Length; i++)
                 {
-                    // FindDeliveryPoint is given iMatch by reference and its return also lands in
-                    // iMatch; only a single hit (1) is added, and other UDPRNs are skipped
+                    // FindDeliveryPoint is given hits by reference and its return also lands in
+                    // hits; only a single hit (1) is added, and other UDPRNs are skipped
                     // silently.
-                    iMatch = pc.FindDeliveryPoint(udprns[i], ref iMatch, ref iShort, ref iVerify);
-                    if (iMatch == 1)
+                    hits = pc.FindDeliveryPoint(udprns[i], ref hits, ref recno, ref dpno);
+                    if (hits == 1)
                     {
 
-                        functionReturn = pc.GetDataFormatted(iShort, iVerify, ref buffer);
-                        returnArray.Add(new PostalAddress(pc, 0, iVerify, -1d, premiseLevel));
+                        functionReturn = pc.GetDataFormatted(recno, dpno, ref buffer);
+                        returnArray.Add(new PostalAddress(pc, 0, dpno, -1d, premiseLevel));
                     }
                 }
                 ClosePostCoder();
