@@ -1197,7 +1197,7 @@ namespace Cyreria.PostCoderNet
             // Convert.ToInt16 here would throw an OverflowException at 150000.
             StringBuilder sbPrems = new StringBuilder(150000);
 
-            result = PC_GetPremsForPCR(recno, sbTitle, Convert.ToInt16(sbTitle.Capacity), sbPrems, Convert.ToInt32(sbPrems.Capacity));
+            result = PC_GetPremsForPCR(recno, sbTitle, Convert.ToInt16(sbTitle.Capacity), sbPrems, sbPrems.Capacity);
 
             title = sbTitle.ToString();
             prems = sbPrems.ToString();
@@ -1215,7 +1215,7 @@ namespace Cyreria.PostCoderNet
 
             short result = -1;
 
-            result = PC_GetPremsForPC(recno, sbTitle, Convert.ToInt16(sbTitle.Capacity), sbPrems, Convert.ToInt32(sbPrems.Capacity));
+            result = PC_GetPremsForPC(recno, sbTitle, Convert.ToInt16(sbTitle.Capacity), sbPrems, sbPrems.Capacity);
 
             title = sbTitle.ToString();
             prems = sbPrems.ToString();
@@ -1232,7 +1232,7 @@ namespace Cyreria.PostCoderNet
 
             short result = -1;
 
-            result = PC_GetPremsForStr(recno, sbTitle, Convert.ToInt16(sbTitle.Capacity), sbPrems, Convert.ToInt32(sbPrems.Capacity));
+            result = PC_GetPremsForStr(recno, sbTitle, Convert.ToInt16(sbTitle.Capacity), sbPrems, sbPrems.Capacity);
 
             title = sbTitle.ToString();
             prems = sbPrems.ToString();
@@ -1263,7 +1263,7 @@ namespace Cyreria.PostCoderNet
 
             // The status code is discarded, so a failed lookup returns whatever text the buffer
             // holds, usually empty, and the caller cannot tell failure from missing data.
-            short result = PC_GetGeoData(recno, dpno, gdstr, Convert.ToInt16(gdstr.Capacity));
+            PC_GetGeoData(recno, dpno, gdstr, Convert.ToInt16(gdstr.Capacity));
 
             return gdstr.ToString();
         }
@@ -1547,7 +1547,7 @@ namespace Cyreria.PostCoderNet
             return sbdata.ToString();
         }
 
-        public bool IsNumericPremise(string data, short length = (short)0)
+        public bool IsNumericPremise(string data, short length = 0)
         {
             bool result = false;
 

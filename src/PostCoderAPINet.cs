@@ -349,11 +349,10 @@ namespace Cyreria.PostCoderNet.Net
 
                 pc.ClearAll();
 
-                string filter = searchfilter;
                 // The filter is a ";"-separated list of "FIELD=value" pairs, each narrowing the
                 // search. The first pair without "=" ends the loop, and the pairs read before it
                 // still apply.
-                string[] searches = filter.Split(new string[] {";"}, StringSplitOptions.RemoveEmptyEntries);
+                string[] searches = searchfilter.Split(new string[] {";"}, StringSplitOptions.RemoveEmptyEntries);
                 if (searches != null && searches.Length > 0)
                 {
                     foreach (string sFilter in searches)

@@ -544,7 +544,7 @@ namespace Cyreria.PostCoderNet.Net {
                 // The distance is rounded to one decimal place of grid units and then multiplied
                 // by 10 to give metres. A gap of 3 east and 4 north gives 5.0 × 10 = 50. A null
                 // otherAddress, or a result too large for an int, falls into the catch block.
-                distance = (decimal)Math.Round(((decimal)Math.Sqrt(Math.Pow(firstAddGrid, 2) + Math.Pow(secondAddGrid, 2))), 1)*10;
+                distance = Math.Round(((decimal)Math.Sqrt(Math.Pow(firstAddGrid, 2) + Math.Pow(secondAddGrid, 2))), 1)*10;
                 return decimal.ToInt32(distance);
             } catch {
                 // This sentinel is far beyond any distance computed above, so callers that sort by
@@ -569,7 +569,7 @@ namespace Cyreria.PostCoderNet.Net {
                 secondAddGrid = ((double)this.GridNorthing - (double)GridNorthing);
                 // This uses the same rounding as the PostalAddress overload. The parameters shadow
                 // the fields, so "this." is needed to read the address's own grid.
-                distance = (decimal)Math.Round(((decimal)Math.Sqrt(Math.Pow(firstAddGrid, 2) + Math.Pow(secondAddGrid, 2))), 1) * 10;
+                distance = Math.Round(((decimal)Math.Sqrt(Math.Pow(firstAddGrid, 2) + Math.Pow(secondAddGrid, 2))), 1) * 10;
                 return decimal.ToInt32(distance);
             } catch {
                 return 10000000;
@@ -593,7 +593,7 @@ namespace Cyreria.PostCoderNet.Net {
 
                 firstAddGrid = ((double)GridEast1 - (double)GridEast2);
                 secondAddGrid = ((double)GridNorth1 - (double)GridNorth2);
-                distance = (decimal)Math.Round(((decimal)Math.Sqrt(Math.Pow(firstAddGrid, 2) + Math.Pow(secondAddGrid, 2))), 1) * 10;
+                distance = Math.Round(((decimal)Math.Sqrt(Math.Pow(firstAddGrid, 2) + Math.Pow(secondAddGrid, 2))), 1) * 10;
                 return decimal.ToInt32(distance);
             } catch {
                 return 10000000;
