@@ -1321,7 +1321,7 @@ namespace Cyreria.PostCoderNet
         public short GetPostcode(string instr, ref short pcpos, ref string pc)
         {
             //Function returns 0 if no errors
-            StringBuilder pos = new StringBuilder("0", 20);
+            StringBuilder pos = new StringBuilder("0", numlength);
 
             StringBuilder postc = new StringBuilder("", 20);
 

@@ -330,7 +330,7 @@ namespace Cyreria.PostCoderNet.Net
                     }
                     else
                     {
-                        ret.ErrorCode = 100;
+                        ret.ErrorCode = (short)PafReturnCodes.KeyNotFound;
                         ret.ErrorMessage = string.Format("Postcode [{0}] not found", postcode);
                         ClosePostCoder();
                         return ret;
@@ -341,7 +341,7 @@ namespace Cyreria.PostCoderNet.Net
                 // Negative values are not rejected here.
                 if (liststartNum == 0)
                 {
-                    ret.ErrorCode = 1105;
+                    ret.ErrorCode = (short)PafReturnCodes.BadArgument;
                     ret.ErrorMessage = string.Format("list start must be > 0");
                     ClosePostCoder();
                     return ret;
@@ -403,7 +403,7 @@ namespace Cyreria.PostCoderNet.Net
                         if (totalPremises < ls)
                         {
                             error = true;
-                            ret.ErrorCode = 1007;
+                            ret.ErrorCode = (short)PafReturnCodes.BadData;
                             ret.ErrorMessage = string.Format("List start [ {0}] out of range - Total Premises[{1}]", ls, totalPremises);
                             break;
                         }
@@ -414,7 +414,7 @@ namespace Cyreria.PostCoderNet.Net
                         if (searchRecords < ls)
                         {
                             error = true;
-                            ret.ErrorCode = 1007;
+                            ret.ErrorCode = (short)PafReturnCodes.BadData;
                             ret.ErrorMessage = string.Format("List start [{0}] out of range - Total Records[{1}]", ls, searchRecords);
                             break;
                         }
@@ -594,7 +594,7 @@ namespace Cyreria.PostCoderNet.Net
                     pc.Close();
                     short retCode = pc.Init(controlfile);
 
-                        if (retCode == 0)
+                        if (retCode == (short)PafReturnCodes.Success)
                         {
                             // "*" searches the postcode key rather than a category, to count
                             // across all postcodes.
