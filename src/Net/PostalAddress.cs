@@ -86,16 +86,16 @@ namespace Cyreria.PostCoderNet.Net {
         /// <param name="includePremise">Whether to find the premise information</param>
         /// <param name="setFormat">Whether to force the setting of the fixed format output</param>
         internal PostalAddress(PCAPISerial pc, int recNo, short dpsNo, bool goodHit, bool includePremise, bool setFormat) {
-            string tempVar = "";
+            string buffer = "";
 
             if (setFormat) SetFixedFormat(pc);
 
-            short result = pc.GetDataFormatted(recNo, dpsNo, ref tempVar);
+            short result = pc.GetDataFormatted(recNo, dpsNo, ref buffer);
 
             // When the fetch returns zero or less, no fields are parsed and GoodMatch keeps its
             // default of true.
             if (result > 0) {
-                BuildAddressFromFixedFormat(tempVar);
+                BuildAddressFromFixedFormat(buffer);
                 this.GoodMatch = goodHit;
 
                 if (includePremise && !goodHit) {
@@ -108,10 +108,10 @@ namespace Cyreria.PostCoderNet.Net {
                     for (int premiseCount = 0; premiseCount < this.DeliveryPointCount; premiseCount++) {
                         // Premises here are fetched by zero-based point number. The other overload
                         // uses negative numbers instead.
-                        result = pc.GetDataFormatted(recNo, (short)premiseCount, ref tempVar);
+                        result = pc.GetDataFormatted(recNo, (short)premiseCount, ref buffer);
                         // When the fetch fails, that slot is left null, so callers walking
                         // Premises must allow for null entries.
-                        if (result > 0) this.Premises[premiseCount] = new Premise(tempVar, this);
+                        if (result > 0) this.Premises[premiseCount] = new Premise(buffer, this);
                     }
                     SetFixedFormat(pc);
                 }
@@ -127,13 +127,13 @@ namespace Cyreria.PostCoderNet.Net {
         /// <param name="includePremise">Whether to find the premise information</param>
         /// <param name="setFormat">Whether to force the setting of the fixed format output</param>
         internal PostalAddress(PCAPISerial pc, int recNo, short dpsNo, bool includePremise, bool setFormat) {
-            string tempVar = "";
+            string buffer = "";
 
             if (setFormat) SetFixedFormat(pc);
 
             int premiseCount = pc.CountAnyDP(recNo, 1, true);
-            pc.GetDataFormatted(recNo, dpsNo, ref tempVar);
-            BuildAddressFromFixedFormat(tempVar);
+            pc.GetDataFormatted(recNo, dpsNo, ref buffer);
+            BuildAddressFromFixedFormat(buffer);
 
             // A match counts as good only when exactly one delivery point exists. With zero points
             // it is not good, and the Premises array is then empty.
@@ -146,8 +146,8 @@ namespace Cyreria.PostCoderNet.Net {
                 for (int premCount = 0; premCount < premiseCount; premCount++) {
                     // Premises here are fetched as -1, -2, ... for indexes 0, 1, ..., unlike the
                     // zero-based numbering in the goodHit overload.
-                    pc.GetDataFormatted(recNo, (short)(-(premCount + 1)), ref tempVar);
-                    this.Premises[premCount] = new Premise(tempVar, this);
+                    pc.GetDataFormatted(recNo, (short)(-(premCount + 1)), ref buffer);
+                    this.Premises[premCount] = new Premise(buffer, this);
                 }
                 SetFixedFormat(pc);
             }
@@ -162,19 +162,19 @@ namespace Cyreria.PostCoderNet.Net {
         /// <param name="distance">How far away from the source location the match address if</param>
         /// <param name="includePremise">Whether to find the premise information</param>
         internal PostalAddress(PCAPISerial pc, int recNo, short dpsNo, double distance, bool includePremise) {
-            string tempVar = "";
+            string buffer = "";
 
             SetFixedFormat(pc);
 
-            pc.GetDataFormatted(recNo, dpsNo, ref tempVar);
-            BuildAddressFromFixedFormat(tempVar);
+            pc.GetDataFormatted(recNo, dpsNo, ref buffer);
+            BuildAddressFromFixedFormat(buffer);
 
             if (includePremise) {
                 this.Premises = new Premise[1];
                 Premise.SetFixedFormat(pc);
                 // The premise is built from the same address text fetched above, not from a second
                 // fetch in premise format.
-                this.Premises[0] = new Premise(tempVar, this);
+                this.Premises[0] = new Premise(buffer, this);
                 // Format "N" uses the current culture's group and decimal separators with two
                 // decimals, so 1234.5 gives "1,234.50" under an English culture.
                 this.Premises[0].NearestDistance = String.Format("{0:N}", distance);
@@ -191,7 +191,7 @@ namespace Cyreria.PostCoderNet.Net {
         }
         
         /// <summary>
-        /// Splits a PAF data string into it's conster parts and assigns them to the relevant properties
+        /// Splits a PAF data string into it's constituent parts and assigns them to the relevant properties
         /// </summary>
         /// <param name="FormattedAddress">The PAF data string</param>
         private void BuildAddressFromFixedFormat(string FormattedAddress) {
